@@ -1,0 +1,32 @@
+namespace GooglePlayGames.BasicApi
+{
+	public enum DataSource
+	{
+		ReadCacheOrNetwork = 0,
+		ReadNetworkOnly = 1,
+	}
+
+	public delegate void InvitationReceivedDelegate(GooglePlayGames.BasicApi.Multiplayer.Invitation invitation, bool shouldAutoAccept);
+
+	/// <summary>
+	/// Numbering starts at 1, so a default zero value matches no member.
+	/// </summary>
+	public enum LeaderboardCollection
+	{
+		Public = 1,
+		Social = 2,
+	}
+
+	public enum LeaderboardStart
+	{
+		TopScores = 1,
+		PlayerCentered = 2,
+	}
+
+	public enum LeaderboardTimeSpan
+	{
+		Daily = 1,
+		Weekly = 2,
+		AllTime = 3,
+	}
+}
