@@ -52,8 +52,8 @@ public class FitTextNicelyForAllResolutionsText : MonoBehaviour
 		if(addBoxCollider && !boxColliderSet) {
 			textTransform.gameObject.AddComponent<BoxCollider>();
 				
-			// A SliderClicker3 must already be on the object, or this throws.
-			textTransform.GetComponent<SliderClicker3>().enabled=true;
+			// A SliderClicker1 must already be on the object, or this throws.
+			textTransform.GetComponent<SliderClicker1>().enabled=true;
 				boxColliderSet=true;
 		}
 		}

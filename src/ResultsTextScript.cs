@@ -46,7 +46,7 @@ public class ResultsTextScript : MonoBehaviour {
 		
 		if(addBoxCollider){
 			textTransform.gameObject.AddComponent<BoxCollider>();
-			textTransform.GetComponent<SliderClicker3>().enabled = true;
+			textTransform.GetComponent<SliderClicker1>().enabled = true;
 		}
 	}
 	
