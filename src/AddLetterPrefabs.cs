@@ -411,7 +411,7 @@ public class AddLetterPrefabs : MonoBehaviour
     int NumberOfCorretLetters()
     {
         int temp = 0;
-        string[] words = contentToLoadFromXml.Split(new string[] { "\r\n", "\n", " ", "’", "-", "'", ",", "!", ":", "\"", "?", "!" }, System.StringSplitOptions.None);
+        string[] words = contentToLoadFromXml.Split(new string[] { "\r\n", "\n", " ", "’", "-", "'", ",", "!", ":", "\"", "?", "&" }, System.StringSplitOptions.None);
         for (int i = 0; i < words.Length; i++)
         {
             for (int j = 0; j < words[i].Length; j++)
@@ -440,6 +440,7 @@ public class AddLetterPrefabs : MonoBehaviour
 
         noOfClones = 0;
         cloneCounterTemp = 0;
+        redovi = new string[] { "", "", "" };
         CalculateAndSeparate(contentToLoadFromXml);
         addLetterHolders(redovi[0], -1f);
         if (redovi[1].Length > 0)

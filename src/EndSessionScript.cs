@@ -32,10 +32,10 @@ public class EndSessionScript : MonoBehaviour
             RaycastHit hit;
             if ( Physics.Raycast (ray, out hit) && hit.transform == tempTransform)
             {
-				// No resumes play: the dialog flag 23 is cleared, the game screen flag 2 is set
+				// No resumes play: the dialog flag 21 is cleared, the game screen flag 2 is set
 				// again and gameInProgress is restored before the dialog hides.
 				if(hit.transform == noButton){
-					SystemExitAndroid.showedScreenOrDialog[23]=false;
+					SystemExitAndroid.showedScreenOrDialog[21]=false;
 
 					SystemExitAndroid.showedScreenOrDialog[2] = true;
 					GuessWord.gameInProgress=true;
