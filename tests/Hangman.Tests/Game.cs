@@ -47,6 +47,18 @@ static class Game
 		return button.transform;
 	}
 
+	/// <summary>PlaySounds with its 27 sources, as the scene holds it.</summary>
+	public static PlaySounds Sounds()
+	{
+		var sounds = Make("Sounds").AddComponent<PlaySounds>();
+		sounds.sfxSounds = new AudioSource[27];
+		for (int i = 0; i < sounds.sfxSounds.Length; i++)
+		{
+			sounds.sfxSounds[i] = Make("sound " + i, sounds.transform).AddComponent<AudioSource>();
+		}
+		return sounds;
+	}
+
 	public static Sprite[] Sprites(int count)
 	{
 		var sprites = new Sprite[count];

@@ -30,8 +30,7 @@ public class RoundTests
 			accent.AddComponent<BoxCollider>().size = new Vector3(0.4f, 0.4f, 1f);
 			Game.Make("letter", accent.transform).AddComponent<TextMesh>();
 
-			sounds = Game.Make("Sounds").AddComponent<PlaySounds>();
-			sounds.sfxSounds = Enumerable.Range(0, 27).Select(i => Game.Make("sound" + i, sounds.transform).AddComponent<AudioSource>()).ToArray();
+			sounds = Game.Sounds();
 			GPlaySkripta playGames = Game.Make("GPlay").AddComponent<GPlaySkripta>();
 			Achievements achievements = Game.Make("Achievements").AddComponent<Achievements>();
 			progress = Game.Make("Progress screen", null, false);
