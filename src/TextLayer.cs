@@ -11,9 +11,7 @@ public class TextLayer : MonoBehaviour {
 
 	void Start () {
 		GetComponent<Renderer>().sortingLayerName = NazivLayera;
-		// At start, the order is one above the configured value. RefreshText puts it back to the
-		// configured value.
-		GetComponent<Renderer>().sortingOrder = sortingOrder+1;
+		GetComponent<Renderer>().sortingOrder = sortingOrder;
 	}
 	
 	public void RefreshText () {

@@ -78,7 +78,7 @@ static class Game
 		}
 	}
 
-	public static void Run(float seconds) => Frames((int)Math.Ceiling(seconds / Frame));
+	public static void Run(float seconds) => Frames((int)Math.Ceiling(seconds / Frame - 1e-3));
 
 	/// <summary>Press and release at the object's screen point, in two frames.</summary>
 	public static void Tap(Transform target)
