@@ -90,7 +90,7 @@ public class SaveDialogScript : MonoBehaviour {
 								notEnoughSaves.gameObject.SetActive(true);
 								saveDialog.gameObject.SetActive(false);	
 								SystemExitAndroid.showedScreenOrDialog[15]=false;
-								SystemExitAndroid.showedScreenOrDialog[16]=false;
+								SystemExitAndroid.showedScreenOrDialog[16]=true;
 							}
 						}
 				}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;
@@ -57,6 +58,25 @@ static class Game
 			sounds.sfxSounds[i] = Make("sound " + i, sounds.transform).AddComponent<AudioSource>();
 		}
 		return sounds;
+	}
+
+	/// <summary>SetRandomCharacterMainScreen with the cables, characters, backgrounds and body parts
+	/// it picks among (4 or 8 of each).</summary>
+	public static SetRandomCharacterMainScreen Character(GameObject owner, PlaySounds sounds)
+	{
+		var character = owner.AddComponent<SetRandomCharacterMainScreen>();
+		character.pS = sounds;
+		foreach (var field in typeof(SetRandomCharacterMainScreen).GetFields().Where(f => f.FieldType == typeof(Transform)))
+		{
+			Transform variants = Make(field.Name, owner.transform).transform;
+			int count = field.Name.StartsWith("character") || field.Name.StartsWith("bodyPart") ? 8 : 4;
+			for (int i = 0; i < count; i++)
+			{
+				Make(field.Name + " " + i, variants);
+			}
+			field.SetValue(character, variants);
+		}
+		return character;
 	}
 
 	public static Sprite[] Sprites(int count)

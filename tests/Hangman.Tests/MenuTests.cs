@@ -8,16 +8,6 @@ using Xunit;
 /// <summary>Jobs 2, 15 and 16: the main menu, the back key and the activity's messages, exit.</summary>
 public class MenuTests
 {
-	static Transform Variants(string name, Transform parent, int count)
-	{
-		Transform made = Game.Make(name, parent).transform;
-		for (int i = 0; i < count; i++)
-		{
-			Game.Make(name + " " + i, made);
-		}
-		return made;
-	}
-
 	static int Shown(Transform variants) => variants.Cast<Transform>().Count(t => t.gameObject.activeSelf);
 
 	static string Printed(Action action)
@@ -50,8 +40,8 @@ public class MenuTests
 		GPlaySkripta playGames = Game.Make("GPlay", scene.transform).AddComponent<GPlaySkripta>();
 		GameObject menu = Game.Make("Main menu", scene.transform);
 		var start = menu.AddComponent<StartMenu>();
-		var character = menu.AddComponent<SetRandomCharacterMainScreen>();
-		character.pS = start.pS = sounds;
+		var character = Game.Character(menu, sounds);
+		start.pS = sounds;
 		start.gPS = playGames;
 		start.startMenuLayout = menu.transform;
 		start.playButton = Game.Button("play", menu.transform, 0f, 0f);
@@ -65,14 +55,6 @@ public class MenuTests
 			(Game.Make("Progress", scene.transform, false).transform, Game.Make("Settings", scene.transform, false).transform,
 			Game.Make("Shop", scene.transform, false).transform, Game.Make("Tutorial", scene.transform, false).transform,
 			Game.Make("Shop back", scene.transform, false).transform);
-		foreach (string name in new[] { "cables", "cable1", "omceGameplay", "backgrounds", "backgroundInGame" })
-		{
-			typeof(SetRandomCharacterMainScreen).GetField(name).SetValue(character, Variants(name, menu.transform, 4));
-		}
-		foreach (string name in new[] { "characters", "characters1", "characters2", "bodyPart2", "bodyPart3", "bodyPart4", "bodyPart5", "bodyPart6", "bodyPart7", "bodyPart8" })
-		{
-			typeof(SetRandomCharacterMainScreen).GetField(name).SetValue(character, Variants(name, menu.transform, 8));
-		}
 		GameObject likeIt = Game.Make("Do you like it", scene.transform, false);
 		var doYouLike = likeIt.AddComponent<DoYouLikeScript>();
 		GameObject rateIt = Game.Make("Rate", scene.transform, false);
