@@ -79,6 +79,7 @@ public class SetRandomCharacterMainScreen : MonoBehaviour {
      
         int value3 = Random.Range(0, 8);
         karakteri = value3;
+        Achievements.characterSelected = karakteri;
         // Music state is stored as the string "True" or "False"; a missing key counts as on.
         if(PlayerPrefs.GetString("music","True") == "True")
        

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>Jobs 8, 9, 10 and 23: a round on the game screen, as the scene holds it.</summary>
 public class RoundTests
 {
-	class Scene
+	internal class Scene
 	{
 		public GameObject screen, progress;
 		public GuessWord guess;
