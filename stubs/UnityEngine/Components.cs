@@ -88,7 +88,6 @@ namespace UnityEngine
 				{
 					nearest = middle.z;
 					hitInfo.collider = box;
-					hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, middle.z);
 				}
 			}
 			return hitInfo.collider != null;
@@ -147,21 +146,12 @@ namespace UnityEngine
 		public TextAlignment alignment;
 	}
 
+	/// <summary>Nothing is animated here: the scripts' parameters are taken and dropped.</summary>
 	public class Animator : Behaviour
 	{
-		Dictionary<string, bool> bools = new Dictionary<string, bool>();
-
 		public float speed = 1f;
 
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
-
-		internal override Component CloneFor(GameObject newOwner)
-		{
-			var copy = (Animator)base.CloneFor(newOwner);
-			copy.bools = new Dictionary<string, bool>(bools);
-			return copy;
-		}
+		public void SetBool(string name, bool value) { }
 	}
 
 	public class AnimationState

@@ -110,7 +110,6 @@ namespace UnityEngine
 	{
 		public Transform transform => collider == null ? null : collider.transform;
 		public BoxCollider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
 	}
 
 	public static class Mathf
