@@ -294,9 +294,8 @@ namespace UnityEngine
 			set
 			{
 				Vector3 world = position;
-				parentTransform?.children.Remove(this);
-				parentTransform = value;
-				value?.children.Add(this);
+				Detach();
+				value?.Adopt(this);
 				position = world;
 				Engine.SyncTree(gameObject);
 			}

@@ -14,7 +14,7 @@ public class RoundTests
 		public GameObject screen, progress;
 		public GuessWord guess;
 		public AddLetterPrefabs letters;
-		public Transform keyboard, slots, hintButton, hintLayout, mediumOk, resume, no, leave, newGame;
+		public Transform keyboard, slots, hintButton, hintLayout, mediumOk, no, leave, newGame;
 		public PlaySounds sounds;
 
 		public Scene()
@@ -90,7 +90,7 @@ public class RoundTests
 			var pause = leaving.AddComponent<PauseScript>();
 			(endSession.exitSessionDialog, endSession.GW) = (leaving.transform, guess);
 			no = endSession.noButton = Game.Button("no", leaving.transform, -1f, 1f);
-			resume = pause.resumeButton = Game.Button("resume", leaving.transform, 1f, 1f);
+			pause.resumeButton = Game.Button("resume", leaving.transform, 1f, 1f);
 			leave = pause.exitSessionButton = Game.Button("exit", leaving.transform, 0f, 2f);
 			pause.musicButton = Game.Button("music", leaving.transform, -1f, 3f);
 			pause.soundButton = Game.Button("sound", leaving.transform, 1f, 3f);
