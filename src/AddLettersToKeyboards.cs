@@ -2,11 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// Sets every key of the keyboard back to its letter, the first character of the key's name, in the
-/// default colour, so the marks of the last round are gone.
+/// default colour, so the marks of the last round are gone: each time the game screen is enabled,
+/// and when the new-round button asks.
 /// </summary>
 public class AddLettersToKeyboards : MonoBehaviour {
 
 	public Transform keyboardParent;
+
+	void OnEnable () {
+		SetLettersToKeyboard ();
+	}
 
 	public void SetLettersToKeyboard () {
 		foreach (Transform key in keyboardParent) {

@@ -75,12 +75,7 @@ public class GuessWord : MonoBehaviour
         timerLastTen = true;
         winStreek = PlayerPrefs.GetInt("WS", 0);
 
-        SetCharactersForHelpingKehyboardScript.guessedExtraLetters = string.Empty;
-        SetCharactersForHelpingKehyboardScript.notGuessedExtraLetters = string.Empty;
-
         languageID = PlayerPrefs.GetInt("FLAG", 0);
-        timeLeft = timer;
-        gameInProgress = true;
         moreLetters.gameObject.SetActive(false);
         blur.gameObject.SetActive(false);
         setStartParams();
@@ -208,6 +203,10 @@ public class GuessWord : MonoBehaviour
     /// </summary>
     public void setStartParams()
     {
+        SetCharactersForHelpingKehyboardScript.guessedExtraLetters = string.Empty;
+        SetCharactersForHelpingKehyboardScript.notGuessedExtraLetters = string.Empty;
+        timeLeft = timer;
+        gameInProgress = true;
         disableBodyParts();
         currentRank = PlayerPrefs.GetInt("currentRank" + PlayerPrefs.GetString("language", "Engleski"), 0);
         guessedLetter = false;

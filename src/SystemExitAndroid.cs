@@ -502,6 +502,7 @@ public class SystemExitAndroid : MonoBehaviour
 			else if(showedScreenOrDialog[18])
 			{
 				mediumLevelDialog.gameObject.SetActive(false);
+				Time.timeScale=1;
 
 				showedScreenOrDialog[2]=true;
 				showedScreenOrDialog[18]=false;
@@ -509,6 +510,7 @@ public class SystemExitAndroid : MonoBehaviour
 			else if(showedScreenOrDialog[19])
 			{
 				hardLevelDialog.gameObject.SetActive(false);
+				Time.timeScale=1;
 
 				showedScreenOrDialog[2]=true;
 				showedScreenOrDialog[19]=false;
@@ -538,6 +540,7 @@ public class SystemExitAndroid : MonoBehaviour
 			else if(showedScreenOrDialog[23])
 			{
 				specialDialog.gameObject.SetActive(false);
+				GuessWord.gameInProgress=true;
 				
 				showedScreenOrDialog[23]=false;
 				showedScreenOrDialog[2]=true;

@@ -95,6 +95,7 @@ static class Program
 		{
 			Button(((char)('A' + i)).ToString(), keyboard, -2.5f + i % 9 * 0.6f, -3f - i / 9 * 0.6f);
 		}
+		screen.AddComponent<AddLettersToKeyboards>().keyboardParent = keyboard;
 		Transform slots = Make("Slots", root).transform;
 		letters.wordLetterPrefab = slot;
 		letters.lettersParentObject = slots.gameObject;

@@ -162,8 +162,15 @@ public class MenuTests
 		GuessWord.gameInProgress = false;
 		Escape(21, 2, back.exitSessionDialog, null);
 		Assert.True(GuessWord.gameInProgress);
+		Time.timeScale = 0f;
 		Escape(18, 2, back.mediumLevelDialog, null);
+		Assert.Equal(1f, Time.timeScale);
+		Time.timeScale = 0f;
 		Escape(19, 2, back.hardLevelDialog, null);
+		Assert.Equal(1f, Time.timeScale);
+		GuessWord.gameInProgress = false;
+		Escape(23, 2, back.specialDialog, null);
+		Assert.True(GuessWord.gameInProgress);
 
 		scene.SendMessage("SetShareOptions", "com.facebook.katana#com.twitter.android");
 		Assert.True(back.fbShare.gameObject.activeSelf && back.twshare.gameObject.activeSelf && back.fbShare1.gameObject.activeSelf);

@@ -201,6 +201,13 @@ public class RoundTests
 		int score = PlayerPrefs.GetInt("CS");
 		Assert.InRange(score, 1 * 50 + 120 - 1 * 10 - elapsed - 1, 1 * 50 + 120 - 1 * 10 - elapsed + 1);
 		Assert.Contains("score LEADERBOARD_ID_PLACEHOLDER " + score, ((PlayGamesPlatform)Social.Active).recorded);
+
+		PlayerPrefsX.SetIntArray("easyArray", new[] { ampersand });
+		scene.screen.SetActive(false);
+		scene.Play();
+		Assert.Equal(new Color(0.47f, 0.31f, 0.2f), scene.KeyText(scene.Present()[0]).color);
+		scene.Guess(scene.Present());
+		Assert.False(GuessWord.gameInProgress);
 	}
 
 	[Fact]
@@ -298,7 +305,7 @@ public class RoundTests
 			PlayerPrefs.SetInt("FLAG", 1);
 			PlayerPrefs.SetString("language", "Francuski");
 			PlayerPrefs.SetInt("SPEC", 1);
-			PlayerPrefsX.SetIntArray("easyArray", new[] { 0 });
+			PlayerPrefsX.SetIntArray("easyArray", new[] { 0, 0 });
 			scene.Play();
 			Transform accents = scene.guess.ExtraLetters;
 
@@ -321,6 +328,10 @@ public class RoundTests
 			scene.Guess("TH");
 			Game.Run(1.1f);
 			Assert.True(scene.guess.finishedDialog.gameObject.activeSelf);
+
+			Game.Tap(scene.newGame);
+			Hold(scene.Key('E'));
+			Assert.All(accents.Cast<Transform>(), t => Assert.Equal(new Color(0.47f, 0.31f, 0.2f), t.GetChild(0).GetComponent<TextMesh>().color));
 		}
 		finally
 		{
@@ -373,9 +384,9 @@ public class RoundTests
 		PlayerPrefsX.SetIntArray("easyArray", new[] { 0, 1 });
 		scene.Play();
 		string first = scene.Phrase;
-		scene.Guess(scene.Present().Substring(0, 1) + scene.Absent(1));
-		Game.Run(0.5f);
-		Assert.True(scene.guess.bodyPartNo1.gameObject.activeSelf);
+		scene.Guess(scene.Present().Substring(0, 1) + scene.Absent(8));
+		Game.Run(4.1f);
+		Assert.True(scene.guess.loseFinishedDialog.gameObject.activeSelf);
 
 		Game.Tap(scene.newGame);
 		Assert.NotEqual(first, scene.Phrase);
@@ -388,5 +399,10 @@ public class RoundTests
 			Assert.Equal(new Color(0.47f, 0.31f, 0.2f), text.color);
 		});
 		Assert.False(scene.guess.bodyPartNo1.gameObject.activeSelf);
+
+		scene.Guess(scene.Absent(1));
+		Assert.Equal("1:59", scene.guess.timerTextMesh.text);
+		Game.Run(0.5f);
+		Assert.True(scene.guess.bodyPartNo1.gameObject.activeSelf);
 	}
 }
