@@ -92,7 +92,7 @@ public class HighestIntelligenceScript : MonoBehaviour {
 						{
 							pS.PustiZvuk(10);
 						}
-						SystemExitAndroid.showedScreenOrDialog[13] = false;
+						SystemExitAndroid.showedScreenOrDialog[14] = false;
 						SystemExitAndroid.showedScreenOrDialog[1] = true;
 					}
 
@@ -138,23 +138,32 @@ public class HighestIntelligenceScript : MonoBehaviour {
 							pS.PustiZvuk(10);
 						}
 						StartCoroutine(SaveScreenShot("ScreenShots"));
-						// The Android activity is only reached on a device; in the editor the file
-						// is written and nothing else happens.
-						if (!Application.isEditor)
-						{
-							using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
-							{
-								using(AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
-								{
-									obj_Activity.Call("SaveToastImg", imageSavedText.text, tempPath);
-								}				
-							}
-						}
+						StartCoroutine(SaveToastImg());
 					}
 				}
 			}
 		}
 
+	}
+
+	/// <summary>
+	/// Waits as ShareImage does, so that the activity gets the path of the picture just saved.
+	/// </summary>
+	IEnumerator SaveToastImg()
+	{
+		yield return new WaitForSeconds(0.2f);
+		// The Android activity is only reached on a device; in the editor the file is written and
+		// nothing else happens.
+		if (!Application.isEditor)
+		{
+			using(AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+			{
+				using(AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+				{
+					obj_Activity.Call("SaveToastImg", imageSavedText.text, tempPath);
+				}				
+			}
+		}
 	}
 
 	/// <summary>

@@ -15,7 +15,8 @@ public class OpenURL : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		string url = urlText.text;
+		// Breaks from an earlier showing are dropped, so the link is wrapped the same every time.
+		string url = urlText.text.Replace("\n", "");
 		string results = string.Empty;
 		string tovisenalinij = string.Empty;
 		for(int i=0;i<url.Length;i++)

@@ -120,6 +120,7 @@ public class Shop : MonoBehaviour {
 						} else {
 							noOffersAvailableDialog.gameObject.SetActive (true);
 							SystemExitAndroid.showedScreenOrDialog [4] = false;
+							SystemExitAndroid.showedScreenOrDialog [20] = true;
 						}
 					}
 

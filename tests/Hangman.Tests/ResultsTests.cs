@@ -115,6 +115,7 @@ public class ResultsTests
 			wonLost.highestDialog.gameObject.SetActive(false);
 		}
 		Assert.Equal(1, PlayerPrefs.GetInt("HLOI"));
+		Assert.Equal(string.Join("\n", lines), link.urlText.text);
 
 		results.SetActive(false);
 		game.gameObject.SetActive(true);
@@ -207,11 +208,14 @@ public class ResultsTests
 		Game.Run(0.3f);
 		Assert.Equal("ShareTW(" + share + "/Hangman0.png)", AndroidJavaObject.calls.Last());
 		Game.Tap(highest.saveToGalery);
-		Game.Frames();
-		Assert.True(File.Exists(Application.persistentDataPath + "/ScreenShots/Hangman1.png"));
-		Assert.StartsWith("SaveToastImg(Image saved, ", AndroidJavaObject.calls.Last());
+		Game.Run(0.3f);
+		saved = Application.persistentDataPath + "/ScreenShots/Hangman1.png";
+		Assert.True(File.Exists(saved));
+		Assert.Equal("SaveToastImg(Image saved, " + saved + ")", AndroidJavaObject.calls.Last());
+		SystemExitAndroid.showedScreenOrDialog[14] = true;
 		Game.Tap(highest.iksButton);
 		Assert.False(Directory.Exists(share));
 		Assert.False(highest.gameObject.activeSelf);
+		Assert.False(SystemExitAndroid.showedScreenOrDialog[14]);
 	}
 }

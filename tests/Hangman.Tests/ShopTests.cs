@@ -41,16 +41,25 @@ public class ShopTests
 		{
 			back.gameObject.SetActive(false);
 		}
+		var backKey = scene.AddComponent<SystemExitAndroid>();
+		(backKey.noOffersAvailableDialog, backKey.pS) = (noOffers.transform, sounds);
 		scene.SetActive(true);
 
 		Assert.True(new[] { shop.facebookButton, shop.twitterButton, shop.youtubeButton, shop.videoButton }.All(t => t.gameObject.activeSelf));
 		Assert.Equal("x2", shop.noOfSaves.text);
 		Assert.Contains("CheckForVideoFromUnity()", AndroidJavaObject.calls);
 
+		Game.Frames();
+		System.Array.Clear(SystemExitAndroid.showedScreenOrDialog);
 		SystemExitAndroid.showedScreenOrDialog[4] = true;
 		Game.Tap(shop.videoButton);
 		Assert.True(noOffers.activeSelf);
 		Assert.False(SystemExitAndroid.showedScreenOrDialog[4]);
+		Game.Key(KeyCode.Escape);
+		Assert.False(noOffers.activeSelf);
+		Assert.True(SystemExitAndroid.showedScreenOrDialog[4]);
+		Assert.False(SystemExitAndroid.showedScreenOrDialog[20]);
+		Game.Tap(shop.videoButton);
 		Game.Tap(noOffersDialog.okButton);
 		Assert.False(noOffers.activeSelf);
 		Assert.True(SystemExitAndroid.showedScreenOrDialog[4]);
