@@ -9,6 +9,9 @@ using Xunit;
 /// <summary>Jobs 8, 9, 10 and 23: a round on the game screen, as the scene holds it.</summary>
 public class RoundTests
 {
+	/// <summary>The colour of a key, or an accented key, that is neither guessed nor missed.</summary>
+	static readonly Color Plain = new Color(0.47f, 0.31f, 0.2f);
+
 	internal class Scene
 	{
 		public GameObject screen, progress;
@@ -205,7 +208,7 @@ public class RoundTests
 		PlayerPrefsX.SetIntArray("easyArray", new[] { ampersand });
 		scene.screen.SetActive(false);
 		scene.Play();
-		Assert.Equal(new Color(0.47f, 0.31f, 0.2f), scene.KeyText(scene.Present()[0]).color);
+		Assert.Equal(Plain, scene.KeyText(scene.Present()[0]).color);
 		scene.Guess(scene.Present());
 		Assert.False(GuessWord.gameInProgress);
 	}
@@ -322,7 +325,7 @@ public class RoundTests
 			Assert.True(scene.guess.bodyPartNo1.gameObject.activeSelf);
 			Hold(scene.Key('E'));
 			Color[] colours = accents.Cast<Transform>().Select(t => t.GetChild(0).GetComponent<TextMesh>().color).ToArray();
-			Assert.Equal(new Color[] { GuessWord.hexToColor("#249634"), Color.red, new Color(0.47f, 0.31f, 0.2f), new Color(0.47f, 0.31f, 0.2f) }, colours);
+			Assert.Equal(new Color[] { GuessWord.hexToColor("#249634"), Color.red, Plain, Plain }, colours);
 
 			Game.Tap(scene.guess.blur);
 			scene.Guess("TH");
@@ -331,7 +334,7 @@ public class RoundTests
 
 			Game.Tap(scene.newGame);
 			Hold(scene.Key('E'));
-			Assert.All(accents.Cast<Transform>(), t => Assert.Equal(new Color(0.47f, 0.31f, 0.2f), t.GetChild(0).GetComponent<TextMesh>().color));
+			Assert.All(accents.Cast<Transform>(), t => Assert.Equal(Plain, t.GetChild(0).GetComponent<TextMesh>().color));
 		}
 		finally
 		{
@@ -396,7 +399,7 @@ public class RoundTests
 		{
 			TextMesh text = key.GetChild(0).GetComponent<TextMesh>();
 			Assert.Equal(key.name, text.text);
-			Assert.Equal(new Color(0.47f, 0.31f, 0.2f), text.color);
+			Assert.Equal(Plain, text.color);
 		});
 		Assert.False(scene.guess.bodyPartNo1.gameObject.activeSelf);
 
