@@ -464,7 +464,8 @@ public class AddLetterPrefabs : MonoBehaviour
 
     /// <summary>
     /// Fills redovi by greedy word wrap. A word moves to the next row when adding its width would
-    /// pass the screen width, and every word adds 0.4 for the gap after it.
+    /// pass the screen width, unless its row is still empty, and every word adds 0.4 for the gap
+    /// after it.
     /// </summary>
     public void CalculateAndSeparate(string x)
     {
@@ -476,10 +477,10 @@ public class AddLetterPrefabs : MonoBehaviour
         float trenutnaDuzina = 0;
         for (int i = 0; i < pomocni.Length; i++)
         {
-            if (trenutnaDuzina + LenghtOfWord1(pomocni[i]) > width)
+            if (trenutnaDuzina > 0 && trenutnaDuzina + LenghtOfWord1(pomocni[i]) > width)
             {
                 trenutnaDuzina = LenghtOfWord1(pomocni[i]) + 0.4f;
-                // redovi has three entries, so a phrase must fit in three rows.
+                // redovi has three entries, and a phrase holds at most three words.
                 redID++;
                 redovi[redID] = redovi[redID] + pomocni[i] + " ";
             }

@@ -25,8 +25,8 @@ public class FitTextNicelyForAllResolutions : MonoBehaviour
 		stringToReturn=string.Empty;
 		string text = textMesh.text;
 		// Newlines and spaces are both separators, so existing line breaks are dropped and
-		// rewrapped.
-		string[] words = text.Split(new string[] { "\r\n", "\n", " " }, System.StringSplitOptions.None);
+		// rewrapped; the empty pieces that an earlier wrap's trailing spaces leave are skipped.
+		string[] words = text.Split(new string[] { "\r\n", "\n", " " }, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		for (int i = 0; i < words.Length; i++)
 		{

@@ -31,7 +31,7 @@ public class FitTextNicelyForAllResolutionsText : MonoBehaviour
 		startSize=0f;
 		stringToReturn=string.Empty;
 		string text = textMesh.text;
-		string[] words = text.Split(new string[] { "\r\n", "\n", " " }, System.StringSplitOptions.None);
+		string[] words = text.Split(new string[] { "\r\n", "\n", " " }, System.StringSplitOptions.RemoveEmptyEntries);
 		
 		for (int i = 0; i < words.Length; i++)
 		{

@@ -264,12 +264,15 @@ public class Localization : MonoBehaviour {
 				bkgrText.GetComponent<TextMesh>().alignment = texts[i].textTransform.GetComponent<TextMesh>().alignment;
 				bkgrText.GetComponent<TextMesh>().fontSize = texts[i].textTransform.GetComponent<TextMesh>().fontSize;
 				bkgrText.GetComponent<TextMesh>().fontStyle = texts[i].textTransform.GetComponent<TextMesh>().fontStyle;
-				// The shadow only changes between the Thai and standard fonts; a Russian-set text
-				// still has a standard-font shadow.
+				// The shadow takes the same font as its text: Thai, Cyrillic or standard.
 				if(PlayerPrefs.GetString("language","Engleski") == "Tajlandski")
 				{
 					bkgrText.GetComponent<TextMesh>().font = (Font)thaiFont;
 					bkgrText.GetComponent<TextMesh>().GetComponent<Renderer>().material = ThaiMat;
+				}else if(language == "Ruski" || language == "Grcki" || language == "Bugarski")
+				{
+					bkgrText.GetComponent<TextMesh>().font = (Font)Russian;
+					bkgrText.GetComponent<TextMesh>().GetComponent<Renderer>().material = RussianMat;
 				}else{
 					bkgrText.GetComponent<TextMesh>().font = (Font)StandardFont;
 					bkgrText.GetComponent<TextMesh>().GetComponent<Renderer>().material = StandardFontMat;

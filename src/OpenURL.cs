@@ -70,9 +70,9 @@ public class OpenURL : MonoBehaviour {
 							{
 								using (AndroidJavaObject obj_Activity = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 								{
-									// The wrapped text, including its line breaks, is what gets
-									// passed to the Android side.
-									obj_Activity.Call("OpenURL",new object[]{urlText.text});
+									// The wrap's line breaks are taken out again, so the Android
+									// side gets the link itself.
+									obj_Activity.Call("OpenURL",new object[]{urlText.text.Replace("\n", "")});
 								}
 							}
 						}

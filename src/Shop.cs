@@ -270,35 +270,34 @@ public class Shop : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Rebuilds FWV from which buttons are still visible rather than flipping one character. Each
-	/// call also grants one save, including for an unmatched arg such as "share", which rewrites
-	/// FWV unchanged.
+	/// Rebuilds the facebook and twitter flags of FWV from which buttons are still visible and keeps
+	/// the vk flag; vk sets only its own. Each call also grants one save, including for an
+	/// unmatched arg such as "share", which rewrites FWV unchanged.
 	/// </summary>
 	public void ShoppingFinished(string argFromAndroidStudio) {
 		if (argFromAndroidStudio == "facebook") {
 			if (twitterButton.gameObject.activeInHierarchy) {
-				FWV = "100";
+				FWV = "10" + FWV [2];
 
 				twitterButton.localPosition = new Vector3 (facebookButton.localPosition.x, facebookButton.localPosition.y, facebookButton.localPosition.z);
 			} else  
-				FWV = "110";
+				FWV = "11" + FWV [2];
 			
 			facebookButton.gameObject.SetActive (false);
 		}
 
 		if (argFromAndroidStudio == "twitter") {
-			FWV = "110";
+			FWV = "11" + FWV [2];
 			if (facebookButton.gameObject.activeInHierarchy)
-				FWV = "010";
+				FWV = "01" + FWV [2];
 			else
-				FWV = "110";
+				FWV = "11" + FWV [2];
 
 			twitterButton.gameObject.SetActive (false);
 		}
 
 		if (argFromAndroidStudio == "vk") {
-			// Finishing vk marks all three offers used, whatever the first two flags were.
-			FWV = "111";
+			FWV = changeCharacterInString (FWV, 2, '1');
 			youtubeButton.gameObject.SetActive (false);
 		}
 

@@ -328,7 +328,7 @@ public class SystemExitAndroid : MonoBehaviour
 
 				// Below rank 15 the win/lose screen returns to progress. At 15 or more the new
 				// rank is held at 15, and the high-score dialog shows once, guarded by a stored
-				// flag.
+				// flag; while it shows, its slot 14 is the front one.
 				if(rankIndex<15)
 				{
 					youWonLostScreen.gameObject.SetActive(false);
@@ -345,10 +345,11 @@ public class SystemExitAndroid : MonoBehaviour
 					{
 						highScoreDialog.gameObject.SetActive(true);
 						PlayerPrefs.SetInt("HLOI",1);
+						showedScreenOrDialog[14]=true;
 					}
 					youWonLostScreen.gameObject.SetActive(false);
 					
-					showedScreenOrDialog[1]=true;
+					showedScreenOrDialog[1]=!highScoreDialog.gameObject.activeSelf;
 					showedScreenOrDialog[3]=false;
 				}
 			}

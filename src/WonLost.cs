@@ -223,7 +223,7 @@ public class WonLost : MonoBehaviour {
 								PlayerPrefs.SetInt("HLOI", 1);
 							}
 
-							SystemExitAndroid.showedScreenOrDialog [1] = true;
+							SystemExitAndroid.showedScreenOrDialog [1] = !highestDialog.gameObject.activeSelf;
 							SystemExitAndroid.showedScreenOrDialog [3] = false;
 							progressLayout.gameObject.SetActive (true);
 							winLostLayout.gameObject.SetActive (false);

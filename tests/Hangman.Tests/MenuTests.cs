@@ -159,6 +159,12 @@ public class MenuTests
 		Escape(4, 1, back.shopBackProgress, back.progressSaveScreen);
 		Assert.Equal(3, PlayerPrefs.GetInt("newRankEngleski"));
 		Assert.False(SystemExitAndroid.shopFromStart || SystemExitAndroid.shopFromSettings || SystemExitAndroid.shopFromProgress);
+		PlayerPrefs.SetInt("currentRankEngleski", 15);
+		Escape(3, 14, back.youWonLostScreen, back.highScoreDialog);
+		Assert.False(SystemExitAndroid.showedScreenOrDialog[1]);
+		Game.Key(KeyCode.Escape);
+		Assert.False(back.highScoreDialog.gameObject.activeSelf);
+		Assert.True(SystemExitAndroid.showedScreenOrDialog[1]);
 		GuessWord.gameInProgress = false;
 		Escape(21, 2, back.exitSessionDialog, null);
 		Assert.True(GuessWord.gameInProgress);

@@ -97,7 +97,7 @@ public class ResultsTests
 		Game.Tap(wonLost.moreInfoButton);
 		Assert.Equal("OpenURL(https://en.wikipedia.org/wiki/Rock_and_roll)", AndroidJavaObject.calls.Last());
 		Game.Tap(link.urlHolder);
-		Assert.Equal("OpenURL(" + link.urlText.text + ")", AndroidJavaObject.calls.Last());
+		Assert.Equal("OpenURL(https://en.wikipedia.org/wiki/Hangman_(game))", AndroidJavaObject.calls.Last());
 		Game.Tap(wonLost.nextButton);
 		Assert.True(progress.gameObject.activeSelf);
 		Assert.False(results.activeSelf);
@@ -112,6 +112,7 @@ public class ResultsTests
 			Game.Tap(wonLost.nextButton);
 			Assert.Equal(15, PlayerPrefs.GetInt("newRankEngleski"));
 			Assert.Equal(time == 0, wonLost.highestDialog.gameObject.activeSelf);
+			Assert.Equal(time != 0, SystemExitAndroid.showedScreenOrDialog[1]);
 			wonLost.highestDialog.gameObject.SetActive(false);
 		}
 		Assert.Equal(1, PlayerPrefs.GetInt("HLOI"));

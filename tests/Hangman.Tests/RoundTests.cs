@@ -214,6 +214,19 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void OnANarrowScreenAWordWiderThanARowStaysOnTheFirstRow()
+	{
+		var scene = new Scene();
+		Screen.SetResolution(1080, 2400, true);
+		int wide = Array.IndexOf(Phrases("easy"), "HUMMINGBIRD");
+		PlayerPrefsX.SetIntArray("easyArray", new[] { wide, wide });
+		scene.Play();
+		Assert.All(scene.slots.Cast<Transform>(), slot => Assert.Equal(-1f, slot.position.y));
+		scene.Guess(scene.Present());
+		Assert.Equal("HUMMINGBIRD", scene.Shown());
+	}
+
+	[Fact]
 	public void TheLastMissLosesAfterTheDelayAndDropsTheRankAndScore()
 	{
 		var scene = new Scene();

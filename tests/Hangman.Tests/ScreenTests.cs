@@ -74,6 +74,9 @@ public class ScreenTests
 		var fitText = Game.Make("fit twin", scene.transform).AddComponent<FitTextNicelyForAllResolutionsText>();
 		(fitText.textMesh, fitText.addBoxCollider) = (Words("twin text"), true);
 		fitText.textTransform = fitText.textMesh.transform;
+		var plainTwin = Game.Make("plain twin", scene.transform).AddComponent<FitTextNicelyForAllResolutionsText>();
+		plainTwin.textMesh = Words("plain twin text");
+		plainTwin.textTransform = plainTwin.textMesh.transform;
 		var scroller = fitText.textTransform.gameObject.AddComponent<SliderClicker1>();
 		scroller.enabled = false;
 		(scroller.objekat_koji_se_pomera, scroller.parent_od_dugmica, scroller.pozadina_za_kliktanje) = (fitText.textTransform, scene.transform, fitText.textTransform);
@@ -92,6 +95,13 @@ public class ScreenTests
 		Assert.NotNull(fitText.textTransform.GetComponent<BoxCollider>());
 		Assert.True(scroller.enabled);
 
+		foreach (GameObject refitted in new[] { fit.gameObject, plainTwin.gameObject })
+		{
+			refitted.SetActive(false);
+			refitted.SetActive(true);
+		}
+		Assert.Equal("THE QUICK \nBROWN FOX \nJUMPS ", fit.textMesh.text);
+		Assert.Equal("THE QUICK \nBROWN FOX \nJUMPS ", plainTwin.textMesh.text);
 		fitText.textMesh.text = "LEFT AS IT IS";
 		fitText.gameObject.SetActive(false);
 		fitText.gameObject.SetActive(true);

@@ -168,6 +168,7 @@ public class SettingsTests
 		Assert.Same(localization.Russian, rank.font);
 		TextMesh shadow = rank.transform.GetChild(0).GetComponent<TextMesh>();
 		Assert.Equal(("Неандерталец", 4), (shadow.text, shadow.GetComponent<Renderer>().sortingOrder));
+		Assert.Same(localization.Russian, shadow.font);
 		Assert.True(change.flags[3].GetChild(1).GetChild(0).gameObject.activeSelf);
 		Assert.False(change.flags[0].GetChild(1).GetChild(0).gameObject.activeSelf);
 		Assert.True(change.settingsSreen.gameObject.activeSelf);

@@ -78,6 +78,10 @@ public class ShopTests
 		Assert.False(shop.facebookButton.gameObject.activeSelf);
 		Assert.Equal(facebookPlace, shop.twitterButton.localPosition);
 		Assert.Equal(("100", 4), (PlayerPrefs.GetString("FWV"), PlayerPrefs.GetInt("NOS")));
+		screen.SendMessage("ShoppingFinished", "vk");
+		Assert.Equal("101", PlayerPrefs.GetString("FWV"));
+		screen.SendMessage("ShoppingFinished", "twitter");
+		Assert.Equal("111", PlayerPrefs.GetString("FWV"));
 
 		shop.twitterButton.localPosition = new Vector3(0f, 1f, 0f);
 		shop.facebookButton.gameObject.SetActive(true);
