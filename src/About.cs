@@ -35,6 +35,7 @@ public class About : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit = new RaycastHit();
             if (Physics.Raycast(ray, out hit))

@@ -23,6 +23,7 @@ public class AlreadySavedScript : MonoBehaviour {
 		//**** NEW INPUT ***
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit) && hit.transform != null)

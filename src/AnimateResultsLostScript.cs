@@ -54,6 +54,7 @@ public class AnimateResultsLostScript : MonoBehaviour {
 		//**** NEW INPUT ***
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit) && hit.transform != null)

@@ -19,6 +19,7 @@ public class ExitGameScript : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(0)) 
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit))

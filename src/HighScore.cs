@@ -21,6 +21,7 @@ public class HighScore : MonoBehaviour {
 		// that ends elsewhere does nothing.
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit) && hit.transform != null) 

@@ -58,6 +58,7 @@ public class HighestIntelligenceScript : MonoBehaviour {
 
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = mainCamera.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit) && hit.transform != null) 

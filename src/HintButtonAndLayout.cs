@@ -21,6 +21,7 @@ public class HintButtonAndLayout : MonoBehaviour {
 	void Update () {
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit) && hit.transform != null) 

@@ -38,6 +38,7 @@ public class LoaderScript : MonoBehaviour {
 	void Update () {
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast(ray, out hit) && hit.transform != null) 

@@ -20,6 +20,7 @@ public class NewGameButton : MonoBehaviour {
 		// A tap is remembered on press so that release only counts when it lands on the same
 		// collider; dragging off a button cancels it.
 		if (Input.GetMouseButtonDown (0)) {
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 			if (Physics.Raycast (ray, out hit) && hit.transform != null) {

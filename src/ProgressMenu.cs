@@ -483,6 +483,7 @@ public class ProgressMenu : MonoBehaviour
         // way a drag or a scrolling list does not trigger a button.
         if (Input.GetMouseButtonDown(0))
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
 

@@ -18,6 +18,7 @@ public class RateScript : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);		
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))

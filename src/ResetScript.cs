@@ -14,6 +14,7 @@ public class ResetScript : MonoBehaviour {
 		
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);		
 			RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))

@@ -26,6 +26,7 @@ public class SaveDialogScript : MonoBehaviour {
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
+		tempTransform = null;
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit;
 			if(Physics.Raycast(ray, out hit))

@@ -109,6 +109,7 @@ public class Settings : MonoBehaviour {
         // between, so a drag or a moving object does not fire a button.
         if (Input.GetMouseButtonDown(0))
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))

@@ -84,6 +84,7 @@ public class Shop : MonoBehaviour {
 		// A tap counts only when press and release hit the same collider, so dragging off a button
 		// cancels it.
 		if (Input.GetMouseButtonDown (0)) {
+			tempTransform = null;
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			RaycastHit hit;
 

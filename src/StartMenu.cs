@@ -106,6 +106,7 @@ public class StartMenu : MonoBehaviour
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
+			tempTransform=null;
 			Ray raycast = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit raycastHit;
 			if(Physics.Raycast(raycast, out raycastHit))
@@ -122,8 +123,8 @@ public class StartMenu : MonoBehaviour
 			RaycastHit raycastHit;
 			if(Physics.Raycast(raycast, out raycastHit))
 			{	
-				// tempTransform keeps the last pressed collider, so a release over the same
-				// collider in a later frame still matches.
+				// tempTransform is the collider under this press, or null when the press hit
+				// none.
 				if(raycastHit.transform ==tempTransform)
 				{ 
 					if(raycastHit.transform == playButton)

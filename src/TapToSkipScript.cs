@@ -26,6 +26,7 @@ public class TapToSkipScript : MonoBehaviour
         // ignored.
         if (Input.GetMouseButtonDown(0))			//Detect if a finger (or the mouse) is touching the screen
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))

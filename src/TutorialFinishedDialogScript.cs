@@ -75,6 +75,7 @@ public class TutorialFinishedDialogScript : MonoBehaviour {
     {
         if (Input.GetMouseButtonDown(0))			//Detect if a finger (or the mouse) is touching the screen
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
             if (Physics.Raycast(ray, out hit))

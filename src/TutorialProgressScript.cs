@@ -281,6 +281,7 @@ public class TutorialProgressScript : MonoBehaviour
         // cancels it.
         if (Input.GetMouseButtonDown(0))
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
 

@@ -287,6 +287,7 @@ public class TutorialWonLostScript : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(0))
         {
+            tempTransform = null;
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             RaycastHit hit;
 

@@ -152,6 +152,7 @@ public class WonLost : MonoBehaviour {
 
 		if (Input.GetMouseButtonDown(0))
 		{
+			tempTransform = null;
 
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit;
