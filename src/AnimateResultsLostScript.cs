@@ -41,6 +41,7 @@ public class AnimateResultsLostScript : MonoBehaviour {
 		tmp_time = timer;
 		holder.localScale = new Vector3(0,0,1);
 		kreni = true;
+		colorA = 1;
 		rays.color  = new Color(1,1,1,1);
 
 

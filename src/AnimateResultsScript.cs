@@ -42,6 +42,7 @@ public class AnimateResultsScript : MonoBehaviour {
 		tmp_time = timer;
 		holder.localScale = new Vector3(0,0,1);
 		kreni = true;
+		colorA = 1;
 		rays1.color  = new Color(1,1,1,1);
 		rays2.color  = new Color(1,1,1,1);
 		rays3.color  = new Color(1,1,1,1);

@@ -48,8 +48,7 @@ public class FitTextNicelyForAllResolutions : MonoBehaviour
 			
 		}
 		textMesh.text=stringToReturn;
-		if(addBoxCollider) {
-			// Adds a collider each time the object is enabled.
+		if(addBoxCollider && textTransform.GetComponent<BoxCollider>() == null) {
 			textTransform.gameObject.AddComponent<BoxCollider>();
 		}
 	}

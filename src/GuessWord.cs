@@ -846,50 +846,50 @@ public class GuessWord : MonoBehaviour
     {
         if (Achievements.characterSelected == 0)
         {
-            PlayerPrefs.SetFloat("timesSamuraiSaved", Achievements.timesSamuraiSaved);
             Achievements.timesSamuraiSaved++;
+            PlayerPrefs.SetFloat("timesSamuraiSaved", Achievements.timesSamuraiSaved);
             gPS.PodesiProgress(1, 29);
         }
         else if (Achievements.characterSelected == 1)
         {
-            PlayerPrefs.SetFloat("timesCowboySaved", Achievements.timesCowboySaved);
             Achievements.timesCowboySaved++;
+            PlayerPrefs.SetFloat("timesCowboySaved", Achievements.timesCowboySaved);
             gPS.PodesiProgress(1, 22);
         }
         else if (Achievements.characterSelected == 2)
         {
-            PlayerPrefs.SetFloat("timesDollSaved", Achievements.timesDollSaved);
             Achievements.timesDollSaved++;
+            PlayerPrefs.SetFloat("timesDollSaved", Achievements.timesDollSaved);
             gPS.PodesiProgress(1, 25);
         }
         else if (Achievements.characterSelected == 3)
         {
-            PlayerPrefs.SetFloat("timesSuperheroSaved", Achievements.timesSuperheroSaved);
             Achievements.timesSuperheroSaved++;
+            PlayerPrefs.SetFloat("timesSuperheroSaved", Achievements.timesSuperheroSaved);
             gPS.PodesiProgress(1, 27);
         }
         else if (Achievements.characterSelected == 4)
         {
-            PlayerPrefs.SetFloat("timesDraculaSaved", Achievements.timesDraculaSaved);
             Achievements.timesDraculaSaved++;
+            PlayerPrefs.SetFloat("timesDraculaSaved", Achievements.timesDraculaSaved);
             gPS.PodesiProgress(1, 28);
         }
         else if (Achievements.characterSelected == 5)
         {
-            PlayerPrefs.SetFloat("timesPirateSaved", Achievements.timesPirateSaved);
             Achievements.timesPirateSaved++;
+            PlayerPrefs.SetFloat("timesPirateSaved", Achievements.timesPirateSaved);
             gPS.PodesiProgress(1, 24);
         }
         else if (Achievements.characterSelected == 6)
         {
-            PlayerPrefs.SetFloat("timesTarzanSaved", Achievements.timesTarzanSaved);
             Achievements.timesTarzanSaved++;
+            PlayerPrefs.SetFloat("timesTarzanSaved", Achievements.timesTarzanSaved);
             gPS.PodesiProgress(1, 23);
         }
         else if (Achievements.characterSelected == 7)
         {
-            PlayerPrefs.SetFloat("timesZombiSaved", Achievements.timesZombiSaved);
             Achievements.timesZombiSaved++;
+            PlayerPrefs.SetFloat("timesZombiSaved", Achievements.timesZombiSaved);
             gPS.PodesiProgress(1, 26);
         }
     }

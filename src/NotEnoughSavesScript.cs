@@ -47,6 +47,7 @@ public class NotEnoughSavesScript : MonoBehaviour {
 						notEnoughSavesDialog.gameObject.SetActive(false);
 						if(PlayerPrefs.GetString("sound","True")=="True"){pS.PustiZvuk(10);}
 						SystemExitAndroid.showedScreenOrDialog[16]=false;
+						SystemExitAndroid.showedScreenOrDialog[1]=true;
 						// Back only continues to play when the dialog was opened from the play
 						// flow; opening the shop clears that flag.
 						if (SystemExitAndroid.continuePlayFlow) {

@@ -173,7 +173,7 @@ public class ProgressMenu : MonoBehaviour
 
         // previous is how many rows the list must scroll: positive when the rank drops, negative
         // when it rises. NextRank multiplies it by 1.7 to get the total distance.
-        previous = current_rank - new_rank;
+        previous = Mathf.Min(current_rank, 13) - Mathf.Min(new_rank, 13);
         if (current_rank <= 1)
         {
             iLikeToMoveIt = 0;
@@ -233,6 +233,7 @@ public class ProgressMenu : MonoBehaviour
                 if (PlayerPrefs.GetString("sound", "True") == "True")
                 {
                     pS.PustiZvukSaKasnjenjem(15, 0.1f);
+                    pustizvuk = false;
                 }
                 if (PlayerPrefs.GetInt("newTry", 0) == 1)
                 {
@@ -394,15 +395,15 @@ public class ProgressMenu : MonoBehaviour
         else
         {
             // Snaps to the exact resting position once time runs out, because the sum of frame
-            // steps never lands precisely on it. Ranks 0 and 1 share the top position (10.15),
-            // matching how OnEnable clamps iLikeToMoveIt.
+            // steps never lands precisely on it. Ranks 0 and 1 share the top position (10.15), and
+            // ranks 13 and above the bottom one, matching how OnEnable clamps iLikeToMoveIt.
             if(new_rank < 2)
             {
                 saveButtonsHolder.localPosition = new Vector3(0, 10.15f, 0);
             }
             else
             {
-                saveButtonsHolder.localPosition = new Vector3(0, 10.15f -1.7f*(new_rank-1), 0);
+                saveButtonsHolder.localPosition = new Vector3(0, 10.15f -1.7f*Mathf.Min(new_rank-1, 12), 0);
             }
 
             animationRank = false;

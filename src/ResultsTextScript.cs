@@ -45,7 +45,8 @@ public class ResultsTextScript : MonoBehaviour {
 		
 		
 		if(addBoxCollider){
-			textTransform.gameObject.AddComponent<BoxCollider>();
+			if(textTransform.GetComponent<BoxCollider>() == null)
+				textTransform.gameObject.AddComponent<BoxCollider>();
 			textTransform.GetComponent<SliderClicker1>().enabled = true;
 		}
 	}

@@ -487,11 +487,11 @@ public class SystemExitAndroid : MonoBehaviour
 			}
 			else if(showedScreenOrDialog[16])
 			{
-				// Closing this dialog sets no other slot, so the next Escape finds no active state
-				// until another screen sets one.
+				// Closing this dialog goes back to the progress screen under it.
 				notEnoughSavesDialog.gameObject.SetActive(false);
 
 				showedScreenOrDialog[16]=false;
+				showedScreenOrDialog[1]=true;
 			}
 			else if(showedScreenOrDialog[17])
 			{

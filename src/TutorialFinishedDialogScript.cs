@@ -57,6 +57,7 @@ public class TutorialFinishedDialogScript : MonoBehaviour {
         tmp_time = timer;
         holder.localScale = new Vector3(0f, 0f, 1);
         kreni = true;
+        colorA = 1;
         if (PlayerPrefs.GetString("sound", "True") == "True")
         {
             pS.PustiZvuk(7);

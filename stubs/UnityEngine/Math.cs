@@ -117,6 +117,7 @@ namespace UnityEngine
 		public static float Abs(float f) => System.Math.Abs(f);
 		public static float Clamp01(float v) => v < 0f ? 0f : (v > 1f ? 1f : v);
 		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+		public static int Min(int a, int b) => System.Math.Min(a, b);
 	}
 
 	public static class Random
