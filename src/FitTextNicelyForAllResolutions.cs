@@ -79,7 +79,7 @@ public class FitTextNicelyForAllResolutions : MonoBehaviour
 	public Bounds OrthographicBounds(Camera camera)
 	{
 		float screenAspect = (float)Screen.width / (float)Screen.height;
-		float cameraHeight = (float)camera.orthographicSize * 2;
+		float cameraHeight = camera.orthographicSize * 2;
 		Bounds bounds = new Bounds(
 			camera.transform.position,
 			new Vector3(cameraHeight * screenAspect, cameraHeight, 0));

@@ -78,7 +78,7 @@ public class FitTextNicelyForAllResolutionsText : MonoBehaviour
 	public Bounds OrthographicBounds(Camera camera)
 	{
 		float screenAspect = (float)Screen.width / (float)Screen.height;
-		float cameraHeight = (float)camera.orthographicSize * 2;
+		float cameraHeight = camera.orthographicSize * 2;
 		Bounds bounds = new Bounds(
 			camera.transform.position,
 			new Vector3(cameraHeight * screenAspect, cameraHeight, 0));

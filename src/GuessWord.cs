@@ -344,7 +344,7 @@ public class GuessWord : MonoBehaviour
         byte R = (byte)((HexVal >> 16) & 0xFF);
         byte G = (byte)((HexVal >> 8) & 0xFF);
         byte B = (byte)((HexVal) & 0xFF);
-        return new Color32(R, G, B, (byte)255);
+        return new Color32(R, G, B, 255);
     }
     /// <summary>
     /// Takes 6 or 8 hex digits, with or without a "0x" or "#" prefix. Fewer than 6 digits makes
@@ -545,7 +545,7 @@ public class GuessWord : MonoBehaviour
                                         vibrateBool = false;
                                         if (guessedLetter)
                                         {
-                                            SetCharactersForHelpingKehyboardScript.guessedExtraLetters += ((char)hit.transform.name[0]).ToString();
+                                            SetCharactersForHelpingKehyboardScript.guessedExtraLetters += hit.transform.name[0].ToString();
 
                                             hit.transform.GetChild(0).GetComponent<TextMesh>().color = hexToColor("#249634");
                                         }
@@ -553,7 +553,7 @@ public class GuessWord : MonoBehaviour
                                         {
                                             if (hit.transform.GetChild(0).GetComponent<TextMesh>().color != Color.red)
                                             {
-                                                SetCharactersForHelpingKehyboardScript.notGuessedExtraLetters += ((char)hit.transform.name[0]).ToString();
+                                                SetCharactersForHelpingKehyboardScript.notGuessedExtraLetters += hit.transform.name[0].ToString();
                                                 hit.transform.GetChild(0).GetComponent<TextMesh>().color = Color.red;
                                                 if (PlayerPrefs.GetString("sound", "True") == "True") { pS.PustiZvuk(8); }
                                                 trys++;

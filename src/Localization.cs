@@ -68,8 +68,7 @@ public class Localization : MonoBehaviour {
 		// again on later enables.
 		if(PlayerPrefs.GetInt("FL",0) == 0)
 		{
-			string nekaVrednost = PlayerPrefs.GetString("LNG","0");
-			ChangeLanguageByIndex(int.Parse(nekaVrednost));
+			ChangeLanguageByIndex(int.Parse(PlayerPrefs.GetString("LNG","0")));
 			PlayerPrefs.SetInt("FL",1);
 		}
 		RefreshLanguage();
@@ -213,14 +212,14 @@ public class Localization : MonoBehaviour {
 		{ 
 			if(language == "Tajlandski")
 			{
-				texts[i].textTransform.GetComponent<TextMesh>().font = (Font)thaiFont;
+				texts[i].textTransform.GetComponent<TextMesh>().font = thaiFont;
 				texts[i].textTransform.GetComponent<TextMesh>().GetComponent<Renderer>().material = ThaiMat;
 			}else if(language == "Ruski" || language == "Grcki" || language == "Bugarski")
 			{
-				texts[i].textTransform.GetComponent<TextMesh>().font = (Font)Russian;
+				texts[i].textTransform.GetComponent<TextMesh>().font = Russian;
 				texts[i].textTransform.GetComponent<TextMesh>().GetComponent<Renderer>().material = RussianMat;
 			}else{
-				texts[i].textTransform.GetComponent<TextMesh>().font = (Font)StandardFont;
+				texts[i].textTransform.GetComponent<TextMesh>().font = StandardFont;
 				texts[i].textTransform.GetComponent<TextMesh>().GetComponent<Renderer>().material = StandardFontMat;
 			}
 			texts[i].textTransform.GetComponent<TextMesh>().text = stringValues[texts[i].xmlIndex];
@@ -267,14 +266,14 @@ public class Localization : MonoBehaviour {
 				// The shadow takes the same font as its text: Thai, Cyrillic or standard.
 				if(PlayerPrefs.GetString("language","Engleski") == "Tajlandski")
 				{
-					bkgrText.GetComponent<TextMesh>().font = (Font)thaiFont;
+					bkgrText.GetComponent<TextMesh>().font = thaiFont;
 					bkgrText.GetComponent<TextMesh>().GetComponent<Renderer>().material = ThaiMat;
 				}else if(language == "Ruski" || language == "Grcki" || language == "Bugarski")
 				{
-					bkgrText.GetComponent<TextMesh>().font = (Font)Russian;
+					bkgrText.GetComponent<TextMesh>().font = Russian;
 					bkgrText.GetComponent<TextMesh>().GetComponent<Renderer>().material = RussianMat;
 				}else{
-					bkgrText.GetComponent<TextMesh>().font = (Font)StandardFont;
+					bkgrText.GetComponent<TextMesh>().font = StandardFont;
 					bkgrText.GetComponent<TextMesh>().GetComponent<Renderer>().material = StandardFontMat;
 				}
 				bkgrText.GetComponent<TextMesh>().color = new Color32(183,129,96,170);

@@ -388,7 +388,7 @@ public class SetCharactersForHelpingKehyboardScript : MonoBehaviour {
 			}			
 		}
 		
-		float numerOfLetters = (float)letters.Length;		
+		float numerOfLetters = letters.Length;		
 		
 		// The sprites are indexed by letter count minus one, so there must be at least as many
 		// sprites as the longest list; with four, sprites[3] is needed.
@@ -403,10 +403,10 @@ public class SetCharactersForHelpingKehyboardScript : MonoBehaviour {
 		// Centres the row: with 4 letters the start is -(2*0.45-0.225) = -0.675, and with 3 it is
 		// -0.45.
 		if(numerOfLetters%2==0)		
-			startPositionX = -(((float)numerOfLetters/2)*0.45f-0.225f);
+			startPositionX = -((numerOfLetters/2)*0.45f-0.225f);
 		
 		else
-		startPositionX = -((float)(numerOfLetters-1)/2)*0.45f;		
+		startPositionX = -((numerOfLetters-1)/2)*0.45f;		
 		
 
 		for (int i=0;i<numerOfLetters;i++) {
