@@ -5,7 +5,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2, 15 and 16: the main menu, the back key and the activity's messages, exit.</summary>
+/// <summary>The main menu, the back key and the activity's messages, exit.</summary>
 public class MenuTests
 {
 	static int Shown(Transform variants) => variants.Cast<Transform>().Count(t => t.gameObject.activeSelf);

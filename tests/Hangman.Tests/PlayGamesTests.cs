@@ -2,7 +2,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: Google Play Games sign-in, achievements and the leaderboard.</summary>
+/// <summary>Google Play Games sign-in, achievements and the leaderboard.</summary>
 public class PlayGamesTests
 {
 	static GPlaySkripta Launch()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 7: the rank ladder, saves and their dialogs.</summary>
+/// <summary>The rank ladder, saves and their dialogs.</summary>
 public class ProgressTests
 {
 	class Scene

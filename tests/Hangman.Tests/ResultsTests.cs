@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 and 12: the round's results and the record screens.</summary>
+/// <summary>The round's results and the record screens.</summary>
 public class ResultsTests
 {
 	static SpriteRenderer[] Rays(Transform parent, int count) =>

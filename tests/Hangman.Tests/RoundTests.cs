@@ -6,7 +6,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8, 9, 10 and 23: a round on the game screen, as the scene holds it.</summary>
+/// <summary>A round on the game screen, as the scene holds it.</summary>
 public class RoundTests
 {
 	/// <summary>The colour of a key, or an accented key, that is neither guessed nor missed.</summary>

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 18 to 22: sounds, fitting to the screen, button feedback, scrolling, rain.</summary>
+/// <summary>Sounds, fitting to the screen, button feedback, scrolling, rain.</summary>
 public class ScreenTests
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3 to 6: settings, language, reset, about and credits.</summary>
+/// <summary>Settings, language, reset, about and credits.</summary>
 public class SettingsTests
 {
 	static Transform Toggle(string name, Transform parent, float y)

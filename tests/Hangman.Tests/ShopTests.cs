@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: the shop's offers, the activity's answers and the way back.</summary>
+/// <summary>The shop's offers, the activity's answers and the way back.</summary>
 public class ShopTests
 {
 	[Fact]

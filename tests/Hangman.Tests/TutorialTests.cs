@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 13: the guided PANDA round, its results, and the rank-up and save lesson.</summary>
+/// <summary>The guided PANDA round, its results, and the rank-up and save lesson.</summary>
 public class TutorialTests
 {
 	class Scene
